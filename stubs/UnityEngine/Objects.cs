@@ -13,7 +13,6 @@ namespace UnityEngine {
 	}
 
 	public class GameObject : Object {
-		// The loaded level's objects.
 		public static List<GameObject> all = new();
 		internal List<Component> components = new();
 		public string tag = "Untagged";
@@ -117,7 +116,6 @@ namespace UnityEngine {
 	}
 
 	public class AudioClip : Object { }
-	// Stands in for the sound device: a line naming the clip.
 	public class AudioSource : Component {
 		public void PlayOneShot(AudioClip clip) { System.Console.WriteLine("sound " + clip.name); }
 	}

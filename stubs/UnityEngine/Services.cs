@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: input, time, levels, log, gizmos, physics, and the frame that the host runs.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 
 namespace UnityEngine {
@@ -16,7 +15,7 @@ namespace UnityEngine {
 			foreach (string token in line.Split(',')) {
 				string[] pair = token.Trim().Split('=');
 				if (pair.Length > 1)
-					axes[pair[0]] = float.Parse(pair[1], CultureInfo.InvariantCulture);
+					axes[pair[0]] = float.Parse(pair[1]);
 				else
 					held.Add(pair[0]);
 			}
@@ -36,8 +35,7 @@ namespace UnityEngine {
 		// The host builds the level named here.
 		public static string loadedLevelName;
 		public static void LoadLevel(string name) { loadedLevelName = name; }
-		// New scripts get Awake then Start, then every FixedUpdate, one physics step, every Update, and the
-		// gizmos when the line holds "Gizmos".
+		// New scripts get Awake then Start; then every FixedUpdate, a physics step, every Update, the gizmos.
 		public static void RunFrame() {
 			MonoBehaviour[] fresh = GameObject.All<MonoBehaviour>().Where(b => !b.started).ToArray();
 			foreach (MonoBehaviour b in fresh) {
@@ -65,7 +63,7 @@ namespace UnityEngine {
 	// Draws as text, a line a shape.
 	public static class Gizmos {
 		public static Color color;
-		public static void DrawWireSphere(Vector3 center, float radius) { Console.WriteLine($"gizmo sphere {center} radius {radius} {color}"); }
+		public static void DrawWireSphere(Vector3 center, float radius) { Console.WriteLine($"gizmo sphere {center} radius {radius}"); }
 		public static void DrawRay(Vector3 from, Vector3 direction) { Console.WriteLine($"gizmo ray {from} {direction} {color}"); }
 	}
 
@@ -73,7 +71,6 @@ namespace UnityEngine {
 	public static class Physics {
 		static HashSet<(Collider, Collider)> touching = new();
 
-		// The nearest box on a layer of the mask that the ray enters within the distance.
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) {
 			hit = new();
 			bool found = false;
@@ -93,7 +90,6 @@ namespace UnityEngine {
 			return found;
 		}
 
-		// Moves the bodies, holds the jointed ones, and sends the enter messages of new overlaps.
 		internal static void Step() {
 			foreach (Rigidbody b in GameObject.All<Rigidbody>().Where(b => !b.isKinematic)) {
 				b.transform.position += b.velocity * Time.fixedDeltaTime;
