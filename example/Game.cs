@@ -1,5 +1,4 @@
-// The start: does the engine's part. Builds each level in code when it is loaded, runs a frame a typed
-// line and prints a status line after it.
+// The start: does the engine's part. Builds each level in code, runs a frame a typed line, prints a status.
 using System;
 using UnityEngine;
 

@@ -31,7 +31,7 @@ namespace UnityEngine {
 		public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 		public Renderer renderer => GetComponent<Renderer>();
-		// Calls the method of that name, private or not, on each script of the object.
+		// Reaches private methods too.
 		public void SendMessage(string method, object value = null) {
 			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
 				b.Send(method, value);
@@ -56,7 +56,7 @@ namespace UnityEngine {
 		}
 	}
 
-	// A child moves and turns with its parent; scale is its own.
+	// A child moves and turns with its parent.
 	public class Transform : Component {
 		public Transform parent;
 		public Vector3 localPosition, localScale = new(1, 1, 1);

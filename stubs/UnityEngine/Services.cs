@@ -32,27 +32,24 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
-		// The host builds the level named here.
 		public static string loadedLevelName;
 		public static void LoadLevel(string name) { loadedLevelName = name; }
 		// New scripts get Awake then Start; then every FixedUpdate, a physics step, every Update, the gizmos.
 		public static void RunFrame() {
 			MonoBehaviour[] fresh = GameObject.All<MonoBehaviour>().Where(b => !b.started).ToArray();
-			foreach (MonoBehaviour b in fresh) {
-				b.started = true;
-				b.Send("Awake");
-			}
-			foreach (MonoBehaviour b in fresh)
-				b.Send("Start");
-			Each("FixedUpdate");
+			Each(fresh, "Awake");
+			Each(fresh, "Start");
+			Each(GameObject.All<MonoBehaviour>(), "FixedUpdate");
 			Physics.Step();
-			Each("Update");
+			Each(GameObject.All<MonoBehaviour>(), "Update");
 			if (Input.GetButton("Gizmos"))
-				Each("OnDrawGizmos");
+				Each(GameObject.All<MonoBehaviour>(), "OnDrawGizmos");
 		}
-		static void Each(string method) {
-			foreach (MonoBehaviour b in GameObject.All<MonoBehaviour>())
+		static void Each(MonoBehaviour[] behaviours, string method) {
+			foreach (MonoBehaviour b in behaviours) {
+				b.started = true;
 				b.Send(method);
+			}
 		}
 	}
 
