@@ -175,6 +175,7 @@ public class Climber : MonoBehaviour {
 		
 		if(ground && Input.GetButton("Jump"))
 		{
+			force += Vector3.up * jumpforce;
 		}
 		
 		if(dojumpoff)

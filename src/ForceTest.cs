@@ -34,7 +34,15 @@ public class ForceTest : MonoBehaviour {
 			cangrab = true;
 		if(armHolderL.Grabbing() || armHolderR.Grabbing())
 		if(Input.GetButton("Jump")) {
-			
+			armHolderL.Release();
+			armHolderR.Release();
+			torso.GetComponent<Rigidbody>().isKinematic = true;
+			Track track = torso.GetComponent<Track>();
+			track.track = true;
+			track.reversetrack = false;
+			track.trackrotation = true;
+			climber.DoNoClimb();
+			climber.QueueJumpOff();
 		}
 	}
 }

@@ -21,7 +21,6 @@ public class GameTests {
 	static Transform Find(string name) => GameObject.all.Find(g => g.name == name).transform;
 	static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 0.01f);
 	static Transform Climber => Game.climber.transform;
-	// Puts the arm on the object, then runs a frame with the line.
 	static string Touch(ArmHolder arm, string name, string line) {
 		arm.transform.position = Find(name).position;
 		return Run(line);
@@ -92,6 +91,27 @@ public class GameTests {
 		Touch(Game.right, "Hold1", "Fire1");
 		Assert.False(Game.right.Grabbing());
 		Assert.Equal("Hold1", Game.left.connectedto.name);
+	}
+
+	[Fact]
+	public void JumpOnTheGroundLiftsTheClimber() {
+		Load("main");
+		float top = 0;
+		foreach (string line in Repeat("Jump", 20)) {
+			Run(line);
+			top = Math.Max(top, Climber.position.y);
+		}
+		Assert.True(top > 1.3f);
+	}
+
+	[Fact]
+	public void JumpWhileHoldingLetsGoAndSendsTheClimberAlongTheView() {
+		Load("main");
+		Touch(Game.left, "Hold1", "Fire1");
+		Vector3 start = Climber.position;
+		Assert.Contains("walking left - right -", Run("Jump", ""));
+		Assert.True(Find("Torso").gameObject.rigidbody.isKinematic);
+		Assert.True(Climber.position.z > start.z + 0.1f);
 	}
 
 	[Fact]
