@@ -139,8 +139,7 @@ public class Climber : MonoBehaviour {
 			// times radius, a vertical one the full radius.
 			Vector3 ellipsovector = new Vector3(findellipso.x * ellipsehorizontalfraction, findellipso.y, findellipso.z * ellipsehorizontalfraction);
 			float ellipsomagnitude = radius * ellipsovector.magnitude;
-			// Range follows findellipso but the direction is a separate random sample.
-			Ray ellipsoray = new Ray(this.transform.position, Random.onUnitSphere);
+			Ray ellipsoray = new Ray(this.transform.position, findellipso);
 			RaycastHit ellipsohit;
 			if(Physics.Raycast(ellipsoray, out ellipsohit, ellipsomagnitude, 1 << 8))
 			{

@@ -45,6 +45,14 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void AWallOutsideTheEllipsoidDoesNotPushTheClimber() {
+		Load("main");
+		Climber.position = new Vector3(0, 1, 2.2f);
+		Run(Repeat("", 100));
+		Assert.InRange(Climber.position.z, 2.1f, 2.3f);
+	}
+
+	[Fact]
 	public void MouseXTurnsTheClimberAndMouseYTiltsTheCamera() {
 		Load("main");
 		Run("Mouse X=90", "Mouse Y=30");
