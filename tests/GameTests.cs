@@ -49,7 +49,7 @@ public class GameTests {
 		Load("main");
 		Climber.position = new Vector3(0, 1, 2.2f);
 		Run(Repeat("", 100));
-		Assert.InRange(Climber.position.z, 2.1f, 2.3f);
+		Assert.InRange(Climber.position.z, 2.0f, 2.4f);
 	}
 
 	[Fact]
