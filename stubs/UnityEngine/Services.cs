@@ -37,6 +37,8 @@ namespace UnityEngine {
 		// New scripts get Awake then Start; then every FixedUpdate, a physics step, every Update, the gizmos.
 		public static void RunFrame() {
 			MonoBehaviour[] fresh = GameObject.All<MonoBehaviour>().Where(b => !b.started).ToArray();
+			foreach (MonoBehaviour b in fresh)
+				b.started = true;
 			Each(fresh, "Awake");
 			Each(fresh, "Start");
 			Each(GameObject.All<MonoBehaviour>(), "FixedUpdate");
@@ -46,10 +48,8 @@ namespace UnityEngine {
 				Each(GameObject.All<MonoBehaviour>(), "OnDrawGizmos");
 		}
 		static void Each(MonoBehaviour[] behaviours, string method) {
-			foreach (MonoBehaviour b in behaviours) {
-				b.started = true;
+			foreach (MonoBehaviour b in behaviours)
 				b.Send(method);
-			}
 		}
 	}
 
