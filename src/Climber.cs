@@ -87,8 +87,8 @@ public class Climber : MonoBehaviour {
 		}
 		else
 		{
-			// Force is rebuilt each step from gravity, then walking and contact forces replace or
-			// add to it.
+			// Force is rebuilt each step from gravity, then contact forces replace it and walking
+			// adds to it.
 			force = gravity_force;
 			FixedWalk();
 			FixedIntegrate();
@@ -107,7 +107,6 @@ public class Climber : MonoBehaviour {
 	void FixedWalk()
 	{
 		bool v = false;//Vertical or Horizontal collision
-		FixedWalkInput();
 
 		// On Ground phsyics
 		bool ground = false;
@@ -172,6 +171,7 @@ public class Climber : MonoBehaviour {
 
 		
 		
+		FixedWalkInput();
 		if(ground && Input.GetButton("Jump"))
 		{
 			force += Vector3.up * jumpforce;

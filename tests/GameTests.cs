@@ -36,7 +36,9 @@ public class GameTests {
 	[Fact]
 	public void WalkingStandsOnTheGroundStopsAtTheWallAndFallsOffTheEdge() {
 		Load("main");
-		Run(Repeat("Vertical=1", 150));
+		Run(Repeat("Vertical=1", 30));
+		Assert.True(Climber.position.z > 1.65f);
+		Run(Repeat("Vertical=1", 120));
 		Assert.InRange(Climber.position.z, 1.5f, 2.7f);
 		Assert.InRange(Climber.position.y, 0.9f, 1.4f);
 		Climber.position = new Vector3(0, 1, -12);
