@@ -28,7 +28,7 @@ public class SeaGullScript : MonoBehaviour {
 		Vector3 x = Vector3.Cross(v1, Vector3.up);
 		Vector3 z = transform.forward;
 		// Torque turns the forward axis toward the tangent of the circle.
-		Vector3 torque = Vector3.Cross(x, z);
+		Vector3 torque = Vector3.Cross(z, x);
 		head.AddTorque(torque * torqueamount);
 	}
 }
