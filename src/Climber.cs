@@ -31,7 +31,7 @@ public class Climber : MonoBehaviour {
 	//Other forces
 	public Vector3 gravity_force = new Vector3(0, -20.0f, 0);
 	
-	//Ellipso SHape
+	//Ellipso Shape
 	public float ellipsehorizontalfraction = 0.5f;
 	
 	
@@ -108,7 +108,7 @@ public class Climber : MonoBehaviour {
 	{
 		bool v = false;//Vertical or Horizontal collision
 
-		// On Ground phsyics
+		// On Ground physics
 		bool ground = false;
 		
 		//down
@@ -221,7 +221,7 @@ public class Climber : MonoBehaviour {
 		
 		
 		Vector3 verticalvelocity = Vector3.Project(velocity, Vector3.up);
-		Vector3 horzontalvelocity = velocity - verticalvelocity;
+		Vector3 horizontalvelocity = velocity - verticalvelocity;
 		
 		
 		
@@ -231,11 +231,11 @@ public class Climber : MonoBehaviour {
 		{
 			verticalvelocity = verticalvelocity.normalized * maxverticalvelocity;
 		}
-		if(horzontalvelocity.magnitude > maxhorizontalvelocity)
+		if(horizontalvelocity.magnitude > maxhorizontalvelocity)
 		{
-			horzontalvelocity = horzontalvelocity.normalized * maxhorizontalvelocity;
+			horizontalvelocity = horizontalvelocity.normalized * maxhorizontalvelocity;
 		}
-		velocity = horzontalvelocity + verticalvelocity;
+		velocity = horizontalvelocity + verticalvelocity;
 		
 		transform.position += velocity * Time.fixedDeltaTime;
 	}
