@@ -46,8 +46,7 @@ public class ArmHolder : MonoBehaviour {
 				
 				torso.GetComponent<Rigidbody>().isKinematic = false;
 	
-				Climber climberscript = forcetest.climber;
-				climberscript.DoClimb();
+				forcetest.climber.DoClimb();
 				climber.GetComponent<ForceTest>().cangrab = false;
 				// Grabbing with one arm always releases the other, so at most one arm holds at a
 				// time.

@@ -20,7 +20,6 @@ public class AudioManager : MonoBehaviour {
 	public static void Grunt(){
 		// Random.Range with int bounds excludes the upper bound, so every index is valid; an empty
 		// grunts array would throw.
-		int range = Random.Range(0, audiomanager.grunts.Length);
-		audiosource.PlayOneShot(audiomanager.grunts[range]);
+		audiosource.PlayOneShot(audiomanager.grunts[Random.Range(0, audiomanager.grunts.Length)]);
 	}
 }

@@ -181,8 +181,7 @@ public class Climber : MonoBehaviour {
 		{
 			dojumpoff = false;
 			
-			Vector3 jumpoffvector = Camera.main.transform.forward * jumpoffforce;
-			force += jumpoffvector;
+			force += Camera.main.transform.forward * jumpoffforce;
 		}
 		
 		// Drag of 0.1 keeps 90 percent of velocity each physics step.
@@ -205,8 +204,7 @@ public class Climber : MonoBehaviour {
 		
 		
 		// Turns input into the climber's facing.
-		Vector3 moveforce = transform.rotation * horizvel;
-		force += moveforce * this.moveforce;
+		force += transform.rotation * horizvel * moveforce;
 	}
 	
 	void FixedIntegrate()
