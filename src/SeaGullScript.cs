@@ -20,15 +20,14 @@ public class SeaGullScript : MonoBehaviour {
 	void FixedUpdate () {
 		// theta grows by dtheta radians per second, so the target circles the climber.
 		theta += Time.fixedDeltaTime * dtheta;
-		Vector3 v1 = new Vector3(Mathf.Cos(theta), 0.0f, Mathf.Sin(theta));
-		Vector3 v2 = climber.position + new Vector3(0.0f, height, 0.0f) + radius*v1;
+		Vector3 circledirection = new Vector3(Mathf.Cos(theta), 0.0f, Mathf.Sin(theta));
+		Vector3 target = climber.position + new Vector3(0.0f, height, 0.0f) + radius*circledirection;
 		// Spring-like pull: force grows with distance to the point on the circle at the given
 		// height.
-		head.AddForce( (v2 - transform.position) *  attractionamount);
-		Vector3 x = Vector3.Cross(v1, Vector3.up);
-		Vector3 z = transform.forward;
+		head.AddForce( (target - transform.position) *  attractionamount);
+		Vector3 tangent = Vector3.Cross(circledirection, Vector3.up);
 		// Torque turns the forward axis toward the tangent of the circle.
-		Vector3 torque = Vector3.Cross(z, x);
+		Vector3 torque = Vector3.Cross(transform.forward, tangent);
 		head.AddTorque(torque * torqueamount);
 	}
 }
