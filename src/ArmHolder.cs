@@ -33,7 +33,7 @@ public class ArmHolder : MonoBehaviour {
 			if (joint == null)
 			{
 				joint = other.gameObject.AddComponent<CharacterJoint>();
-				joint.anchor = new Vector3(0f, 0f, 0f);
+				joint.anchor = Vector3.zero;
 				joint.connectedBody = forearm.rigidbody;
 				connectedto = other.gameObject;
 				connectedto.renderer.material.color = Color.yellow;

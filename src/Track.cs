@@ -5,7 +5,7 @@ public class Track : MonoBehaviour {
 	public bool track;
 	public bool reversetrack;
 	public bool trackrotation;
-	public Vector3 offset = new Vector3(0, 0, 0);
+	public Vector3 offset = Vector3.zero;
 	void Start () {
 	
 	}
